@@ -341,7 +341,7 @@ public class playerFollow : MonoBehaviour {
 
 			if(fadeTrans <= 0)
 			{
-				currentMenu = "";
+				currentMenu = "Bed Games1";
 				follow = true;
 				fadeTrans = 1f;
 				// Rounding up ends the partial first day, so -0.2 becomes 0 and later days count
