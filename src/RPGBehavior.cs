@@ -25,6 +25,11 @@ public class RPGBehavior : MonoBehaviour
 	private float textScroll;
 	public Texture2D textBackground;
 	private bool targetting;
+	//Key presses caught in Update, read once by the next fixed step
+	private bool upPressed;
+	private bool downPressed;
+	private bool leftPressed;
+	private bool rightPressed;
 
 	public string[] charAbility1 = new string[8];
 	public string[] charAbility2 = new string[8];
@@ -238,14 +243,14 @@ public class RPGBehavior : MonoBehaviour
 					if(!targetting)
 					{
 						//Change button
-						if(Input.GetKeyDown(KeyCode.RightArrow))
+						if(rightPressed)
 						{
 							if(selectedButton < 2)
 							{
 								selectedButton++;
 							}
 						}
-						if(Input.GetKeyDown(KeyCode.LeftArrow))
+						if(leftPressed)
 						{
 							if(selectedButton > 0)
 							{
@@ -253,7 +258,7 @@ public class RPGBehavior : MonoBehaviour
 							}
 						}
 						//Press button
-						if(Input.GetKeyDown(KeyCode.UpArrow))
+						if(upPressed)
 						{
 							//Ability1
 							targetting = true;
@@ -275,7 +280,7 @@ public class RPGBehavior : MonoBehaviour
 					else
 					{
 						//Change target
-						if(Input.GetKeyDown(KeyCode.RightArrow))
+						if(rightPressed)
 						{
 							// Keeps the cursor within the present foes counted when the turn
 							// began.
@@ -284,7 +289,7 @@ public class RPGBehavior : MonoBehaviour
 								selectedTarget++;
 							}
 						}
-						if(Input.GetKeyDown(KeyCode.LeftArrow))
+						if(leftPressed)
 						{
 							if(selectedTarget > 0)
 							{
@@ -292,7 +297,7 @@ public class RPGBehavior : MonoBehaviour
 							}
 						}
 						//Select target
-						if(Input.GetKeyDown(KeyCode.UpArrow))
+						if(upPressed)
 						{
 							int temp = -1;
 							int temp2 = 0;
@@ -311,10 +316,12 @@ public class RPGBehavior : MonoBehaviour
 							textScroll = 0;
 							textString = actionText(activeCharacter, temp, currentAction);
 							targetting = false;
+							// This press is spent on the choice, so the message scrolls from its start.
+							upPressed = false;
 						}
 						// Down backs out of targeting to the ability buttons without spending the
 						// turn.
-						if(Input.GetKeyDown(KeyCode.DownArrow))
+						if(downPressed)
 						{
 							targetting = false;
 						}
@@ -341,7 +348,7 @@ public class RPGBehavior : MonoBehaviour
 				}
 				// First press jumps to the full message; a press once it is complete ends the
 				// turn.
-				if(Input.GetKeyDown(KeyCode.UpArrow))
+				if(upPressed)
 				{
 					if(textScroll >= textString.Length - 1)
 					{
@@ -363,6 +370,18 @@ public class RPGBehavior : MonoBehaviour
 				}
 			}
 		}
+		upPressed = false;
+		downPressed = false;
+		leftPressed = false;
+		rightPressed = false;
+	}
+
+	void Update()
+	{
+		upPressed |= Input.GetKeyDown(KeyCode.UpArrow);
+		downPressed |= Input.GetKeyDown(KeyCode.DownArrow);
+		leftPressed |= Input.GetKeyDown(KeyCode.LeftArrow);
+		rightPressed |= Input.GetKeyDown(KeyCode.RightArrow);
 	}
 
 	void OnGUI()

@@ -1,9 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Drives the menu flow through the currentMenu string: FixedUpdate counts timers and reads keys,
-/// Update moves the camera and picks ambience, and OnGUI draws and runs the fades. Every state name
-/// must match exactly across all three methods.
+/// Drives the menu flow through the currentMenu string: FixedUpdate counts timers and acts on keys,
+/// Update catches key presses, moves the camera and picks ambience, and OnGUI draws and runs the fades.
+/// Every state name must match exactly across all three methods.
 /// </summary>
 public class playerFollow : MonoBehaviour {
 
@@ -56,6 +56,9 @@ public class playerFollow : MonoBehaviour {
 	public string weekday = "Monday";
 	public float ending = -1;
 
+	//An Up press caught in Update, read once by the next fixed step
+	bool upPressed;
+
 	//Use this for initialization
 	void Start ()
 	{
@@ -66,7 +69,7 @@ public class playerFollow : MonoBehaviour {
 	{
 		if(currentMenu == "Main Menu")
 		{
-			if(Input.GetKeyDown(KeyCode.UpArrow))
+			if(upPressed)
 			{
 				follow = true;
 				currentMenu = "Wake Up1";
@@ -82,7 +85,7 @@ public class playerFollow : MonoBehaviour {
 			{
 				//Level Editor
 			}
-		}else if(Input.GetKeyDown(KeyCode.UpArrow) && currentMenu == "Wake Up1")
+		}else if(upPressed && currentMenu == "Wake Up1")
 		{
 			currentMenu = "Wake Up1Fail";
 			// 500 fixed steps of fail fade; the effect plays at the halfway mark and Wake Up2
@@ -103,12 +106,12 @@ public class playerFollow : MonoBehaviour {
 				currentMenu = "Wake Up2";
 			}
 
-		}else if(Input.GetKeyDown(KeyCode.UpArrow) && currentMenu == "Wake Up2")
+		}else if(upPressed && currentMenu == "Wake Up2")
 		{
 			currentMenu = "Wake Up2Success";
 			fadeTrans = 2f;
 			timeCounter = 100;
-		}else if(Input.GetKeyDown(KeyCode.UpArrow) && currentMenu == "Bed Games1")
+		}else if(upPressed && currentMenu == "Bed Games1")
 		{
 			currentMenu = "Bed Games1Fail";
 			PlayMusic.clip = VGMusic;
@@ -132,7 +135,7 @@ public class playerFollow : MonoBehaviour {
 		{
 			timeCounter-= 1;
 
-			if(Input.GetKeyDown(KeyCode.UpArrow))
+			if(upPressed)
 			{
 				currentMenu = "Bed Games2Success";
 				PlayMusic.clip = MainTheme;
@@ -161,12 +164,13 @@ public class playerFollow : MonoBehaviour {
 					currentMenu = "Game";
 				}
 		}
-
+		upPressed = false;
 
 	}
 	//Update is called once per frame
 	void Update ()
 	{
+		upPressed |= Input.GetKeyDown(KeyCode.UpArrow);
 		if(follow == true)
 		{
 			//Place the camera centered on the Player's position.
@@ -287,9 +291,12 @@ public class playerFollow : MonoBehaviour {
 			GUI.color = new Color(guiColor.r, guiColor.g, guiColor.b, fadeTrans);
 
 			GUI.DrawTexture (new Rect(0.0f, 0.0f, Screen.width, Screen.height),openingGraphic);
-			// Starting fadeTrans at 3.5 keeps alpha above 1 for the first 250 GUI calls, so the
-			// opening graphic holds fully opaque before fading.
-			fadeTrans -= .01f;
+			// Starting fadeTrans at 3.5 keeps alpha above 1 for the first 250 frames, so the
+			// opening graphic holds fully opaque before fading; it steps once a frame, on the repaint.
+			if(Event.current.type == EventType.Repaint)
+			{
+				fadeTrans -= .01f;
+			}
 
 			if(fadeTrans <= 0)
 			{
@@ -335,9 +342,12 @@ public class playerFollow : MonoBehaviour {
 
 			GUI.DrawTexture (new Rect(0.0f, 0.0f, Screen.width, Screen.height),blackBox);
 			GUI.Label(new Rect(100, 0, Screen.width - 200, Screen.height/2), weekday, defaultSkin );
-			// At 0.002 per GUI call from 2, this fade takes about 1000 calls, the first 500 still
+			// At 0.002 per frame from 2, this fade takes about 1000 frames, the first 500 still
 			// fully opaque.
-			fadeTrans -= .002f;
+			if(Event.current.type == EventType.Repaint)
+			{
+				fadeTrans -= .002f;
+			}
 
 			if(fadeTrans <= 0)
 			{
@@ -364,7 +374,10 @@ public class playerFollow : MonoBehaviour {
 
 			GUI.DrawTexture (new Rect(0.0f, 0.0f, Screen.width, Screen.height), TheEndTexture);
 
-			ending += 0.001f;
+			if(Event.current.type == EventType.Repaint)
+			{
+				ending += 0.001f;
+			}
 			GUI.color = guiColor;
 		}else if(currentMenu == "Busy")
 		{

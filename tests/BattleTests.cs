@@ -32,7 +32,7 @@ public class BattleTests
 		Until(() => GUI.drawn.Exists(drawing => drawing.text != null), 300);
 	}
 
-	/// <summary>Up shows the whole message from the next frame on.</summary>
+	/// <summary>Up shows the whole message from the frame after the one that reads it.</summary>
 	static string WholeMessage()
 	{
 		Press(KeyCode.UpArrow);
@@ -87,6 +87,8 @@ public class BattleTests
 		Assert.Equal(new[] { "Attack", "Fireball", "Heal" }, GUI.drawn.FindAll(drawing => drawing.text != null).ConvertAll(drawing => drawing.text));
 		// Bat's gauge is full too: the lower slot acts first.
 		Assert.Equal(100f, Gauge(5));
+		// Each press is read once, though each frame runs two fixed steps.
+		PlayerLoop.fixedStepsPerFrame = 2;
 		Press(KeyCode.RightArrow);
 		Press(KeyCode.UpArrow);
 		Press(KeyCode.DownArrow);
@@ -98,8 +100,7 @@ public class BattleTests
 		Assert.Equal(new Rect(550, 125, 100, 100), GUI.drawn.FindLast(drawing => drawing.texture == "pointingRightTriangle").position);
 		Press(KeyCode.LeftArrow);
 		Press(KeyCode.UpArrow);
-		Frames(1);
-		Assert.Equal("Hero used Attack on Slime! It dealt 1 damage!", Message());
+		Assert.Equal("Hero used Attack on Slime! It dealt 1 damage!", WholeMessage());
 		Assert.Equal(97.5f, Health(4));
 	}
 

@@ -51,14 +51,14 @@ public class LevelTests
 	{
 		playerFollow story = Game();
 		PlayerInteract note = Find<PlayerInteract>();
-		Press(KeyCode.UpArrow);
+		Frames(1, KeyCode.UpArrow);
 		Assert.False(note.textUp);
 		Frames(45, KeyCode.RightArrow);
-		Press(KeyCode.UpArrow);
+		Frames(1, KeyCode.UpArrow);
 		Assert.NotNull(Drawn(note.textString));
 		Frames(5, KeyCode.RightArrow);
 		Assert.Equal(4.5f, story.Player.transform.position.x);
-		Press(KeyCode.UpArrow);
+		Frames(1, KeyCode.UpArrow);
 		Assert.Null(Drawn(note.textString));
 		Frames(1, KeyCode.RightArrow);
 		Assert.Equal(4.5f, story.Player.transform.position.x);

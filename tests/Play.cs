@@ -17,9 +17,11 @@ static class Play
 		PlayerLoop.ReleaseKeys();
 	}
 
+	/// <summary>A press, then the frame whose fixed step acts on it: Update catches a press after the frame's fixed steps.</summary>
 	public static void Press(KeyCode key)
 	{
 		Frames(1, key);
+		Frames(1);
 	}
 
 	public static void Until(Func<bool> done, int mostFrames)

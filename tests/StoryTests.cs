@@ -27,7 +27,11 @@ public class StoryTests
 		Press(KeyCode.RightArrow);
 		Assert.Equal("Main Menu", story.currentMenu);
 		Assert.False(story.PlayMusic.isPlaying);
-		Press(KeyCode.UpArrow);
+		// A press on a frame with no fixed step waits for the next one, and two fixed steps in a frame read it once.
+		PlayerLoop.fixedStepsPerFrame = 0;
+		Frames(1, KeyCode.UpArrow);
+		PlayerLoop.fixedStepsPerFrame = 2;
+		Frames(1);
 		Assert.Equal("Wake Up1", story.currentMenu);
 		Assert.Equal("shadeTexture", GUI.drawn[0].texture);
 		Assert.NotNull(Drawn("Monday"));

@@ -42,6 +42,18 @@ namespace UnityEngine
 		}
 	}
 
+	/// <summary>The GUI event that OnGUI is called for; here OnGUI is called once a frame, to repaint.</summary>
+	public class Event
+	{
+		public static readonly Event current = new Event();
+		public EventType type = EventType.Repaint;
+	}
+
+	public enum EventType
+	{
+		Repaint
+	}
+
 	public class GUIStyle
 	{
 	}

@@ -11,6 +11,9 @@ namespace UnityEngine
 		/// <summary>Seconds of one frame, as Unity's fixed time step.</summary>
 		public const float frameTime = 0.02f;
 		public static int frameCount;
+		/// <summary>Fixed steps run in each frame; Unity runs none, one or several where the frame rate differs from
+		/// the physics rate.</summary>
+		public static int fixedStepsPerFrame = 1;
 		static readonly HashSet<MonoBehaviour> started = new HashSet<MonoBehaviour>();
 
 		/// <summary>Empties the scene, so that a new one can be built.</summary>
@@ -19,6 +22,7 @@ namespace UnityEngine
 			GameObject.all.Clear();
 			started.Clear();
 			frameCount = 0;
+			fixedStepsPerFrame = 1;
 			ReleaseKeys();
 			GUI.drawn.Clear();
 		}
@@ -29,8 +33,8 @@ namespace UnityEngine
 			Input.held.Clear();
 		}
 
-		/// <summary>One frame with these keys held: Start on each new behaviour, then FixedUpdate, Update and OnGUI on
-		/// every behaviour, found by name as Unity does.</summary>
+		/// <summary>One frame with these keys held: Start on each new behaviour, then FixedUpdate (fixedStepsPerFrame
+		/// times), Update and OnGUI on every behaviour, found by name as Unity does.</summary>
 		public static void Step(params KeyCode[] keys)
 		{
 			Input.heldBefore = Input.held;
@@ -43,7 +47,10 @@ namespace UnityEngine
 					Call(behaviour, "Start");
 				}
 			}
-			Call(behaviours, "FixedUpdate");
+			for (int i = 0; i < fixedStepsPerFrame; i++)
+			{
+				Call(behaviours, "FixedUpdate");
+			}
 			Call(behaviours, "Update");
 			GUI.drawn.Clear();
 			Call(behaviours, "OnGUI");
