@@ -150,22 +150,22 @@ public class RPGBehavior : MonoBehaviour
 									}
 									textUp = true;
 									textScroll = 0;
-									int temp5 = -1;
-									int temp6 = 0;
+									int targetSlot = -1;
+									int rank = 0;
 									// Walks present members in slot order and keeps the one whose
 									// rank matches target, so empty slots are skipped.
 									for(int j = 0; j < 4; j++)
 									{
 										if(charName[j] != string.Empty)
 										{
-											if(temp6 == target)
+											if(rank == target)
 											{
-												temp5 = j;
+												targetSlot = j;
 											}
-											temp6++;
+											rank++;
 										}
 									}
-									textString = actionText(activeCharacter, temp5, currentAction);
+									textString = actionText(activeCharacter, targetSlot, currentAction);
 								}
 								else
 								{
@@ -209,20 +209,20 @@ public class RPGBehavior : MonoBehaviour
 									}
 									textUp = true;
 									textScroll = 0;
-									int temp8 = -1;
-									int temp9 = 0;
+									int targetSlot = -1;
+									int rank = 0;
 									for(int j = 4; j < 8; j++)
 									{
 										if(charName[j] != string.Empty)
 										{
-											if(temp9 == target)
+											if(rank == target)
 											{
-												temp8 = j;
+												targetSlot = j;
 											}
-											temp9++;
+											rank++;
 										}
 									}
-									textString = actionText(activeCharacter, temp8, currentAction);
+									textString = actionText(activeCharacter, targetSlot, currentAction);
 								}
 							}
 						}
@@ -299,22 +299,22 @@ public class RPGBehavior : MonoBehaviour
 						//Select target
 						if(upPressed)
 						{
-							int temp = -1;
-							int temp2 = 0;
+							int targetSlot = -1;
+							int rank = 0;
 							for(int i = 4; i < 8; i++)
 							{
 								if(charName[i] != string.Empty)
 								{
-									if(temp2 == selectedTarget)
+									if(rank == selectedTarget)
 									{
-										temp = i;
+										targetSlot = i;
 									}
-									temp2++;
+									rank++;
 								}
 							}
 							textUp = true;
 							textScroll = 0;
-							textString = actionText(activeCharacter, temp, currentAction);
+							textString = actionText(activeCharacter, targetSlot, currentAction);
 							targetting = false;
 							// This press is spent on the choice, so the message scrolls from its start.
 							upPressed = false;
@@ -422,22 +422,22 @@ public class RPGBehavior : MonoBehaviour
 			{
 				if(targetting)
 				{
-					int temp = -1;
-					int temp2 = 0;
+					int targetSlot = -1;
+					int rank = 0;
 					for(int i = 4; i < 8; i++)
 					{
 						if(charName[i] != string.Empty)
 						{
-							if(temp2 == selectedTarget)
+							if(rank == selectedTarget)
 							{
-								temp = i;
+								targetSlot = i;
 							}
-							temp2++;
+							rank++;
 						}
 					}
 					// Draws the pointer beside the foe picked by rank, using the same rank-to-slot
 					// walk as the confirm step.
-					GUI.DrawTexture (new Rect(550, 25 + (temp - 4) * 100, 100, 100), pointingRightTriangle);
+					GUI.DrawTexture (new Rect(550, 25 + (targetSlot - 4) * 100, 100, 100), pointingRightTriangle);
 				}
 				else
 				{
@@ -459,13 +459,13 @@ public class RPGBehavior : MonoBehaviour
 	/// </summary>
 	string actionText(int actChar, int target, string cAction)
 	{
-		string temp = string.Empty;
-		temp += charName[actChar];
-		temp += " used ";
-		temp += cAction;
-		temp += " on ";
-		temp += charName[target];
-		temp += "! ";
+		string message = string.Empty;
+		message += charName[actChar];
+		message += " used ";
+		message += cAction;
+		message += " on ";
+		message += charName[target];
+		message += "! ";
 		if(cAction == "Attack")
 		{
 			// Only Attack changes health; damage is attack minus defense and is skipped when that
@@ -473,15 +473,15 @@ public class RPGBehavior : MonoBehaviour
 			if(charAttack[actChar] - charDefense[target] > 0)
 			{
 				charHealth[target] -= (charAttack[actChar] - charDefense[target]);
-				temp += "It dealt ";
-				temp += (charAttack[actChar] - charDefense[target]);
-				temp += " damage!";
+				message += "It dealt ";
+				message += (charAttack[actChar] - charDefense[target]);
+				message += " damage!";
 			}
 			else
 			{
-				temp += "But it had no effect!";
+				message += "But it had no effect!";
 			}
 		}
-		return temp;
+		return message;
 	}
 }
