@@ -18,7 +18,7 @@ public class RPGBehavior : MonoBehaviour
 	private int target;
 	private int targetCount;
 	public GUISkin defaultSkin;
-	private int activeCharacter = (-1);
+	private int activeCharacter = -1;
 	private bool textUp;
 	private string textString;
 	private string showString;
@@ -227,7 +227,7 @@ public class RPGBehavior : MonoBehaviour
 							}
 						}
 					}
-					if(activeCharacter == (-1))
+					if(activeCharacter == -1)
 					{
 						for(int i = 0; i < 8; i++)
 						{
@@ -360,7 +360,7 @@ public class RPGBehavior : MonoBehaviour
 						action = false;
 						selectedButton = 0;
 						secondaryMenu = 0;
-						activeCharacter = (-1);
+						activeCharacter = -1;
 						chooseMenu = false;
 					}
 					else
@@ -408,13 +408,13 @@ public class RPGBehavior : MonoBehaviour
 						GUI.DrawTexture (new Rect(80, 25 + i * 100, 20, charSpeedCounter[i] / 1000f * 100f), pointingRightTriangle);
 						// Health bar height is the share of max health, e.g. 30 of 40 draws 75
 						// pixels.
-						GUI.DrawTexture (new Rect(60, 25 + i * 100, 20, ((float)charHealth[i] / (float)charMaxHealth[i]) * 100f), pointingLeftTriangle);
+						GUI.DrawTexture (new Rect(60, 25 + i * 100, 20, ((float)charHealth[i] / charMaxHealth[i]) * 100f), pointingLeftTriangle);
 					}
 					else
 					{
 						GUI.DrawTexture(new Rect(600, 25 + (i - 4) * 100, 100, 100), charImage[i]);
 						GUI.DrawTexture (new Rect(720, 25 + (i - 4) * 100, 20, charSpeedCounter[i] / 1000f * 100f), pointingLeftTriangle);
-						GUI.DrawTexture (new Rect(740, 25 + (i - 4) * 100, 20, ((float)charHealth[i] / (float)charMaxHealth[i]) * 100f), pointingRightTriangle);
+						GUI.DrawTexture (new Rect(740, 25 + (i - 4) * 100, 20, ((float)charHealth[i] / charMaxHealth[i]) * 100f), pointingRightTriangle);
 					}
 				}
 			}
