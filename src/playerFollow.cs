@@ -183,12 +183,12 @@ public class playerFollow : MonoBehaviour {
 			{
 				// Viewport coordinates run 0 to 1 across the visible screen, so a border strictly
 				// inside that range means the camera is showing past the level edge.
-				Vector3 BordersWorldPosition = Camera.main.WorldToViewportPoint(border.transform.position);
-				if (BordersWorldPosition.x < 1 && BordersWorldPosition.x > 0 && BordersWorldPosition.y < 1 && BordersWorldPosition.y > 0)
+				Vector3 borderViewportPosition = Camera.main.WorldToViewportPoint(border.transform.position);
+				if (borderViewportPosition.x < 1 && borderViewportPosition.x > 0 && borderViewportPosition.y < 1 && borderViewportPosition.y > 0)
 				{
 					// A border on the right half is pushed off the right edge by moving the camera
 					// left, and one on the left half off the left edge by moving right.
-					if(BordersWorldPosition.x > 0.5)
+					if(borderViewportPosition.x > 0.5)
 					{
 					//Move Camera
 						while( Camera.main.WorldToViewportPoint(border.transform.position).x <= 1)
